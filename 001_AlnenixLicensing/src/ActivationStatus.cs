@@ -1,0 +1,9 @@
+namespace Alnenix.Licensing {
+    public enum ActivationStatus {
+        Trial,
+        
+        Active,
+        
+        Deactivated,
+    }
+}
