@@ -42,8 +42,10 @@ namespace SecureLockdown
             }
 
             //update UI
-            RegistryKey rkRegSLV2 = Registry.LocalMachine.OpenSubKey(@"Software\Alnenix\" + _AppName);
             _Reg = RegistrationManager.GetCurrentRegistration(_AppName);
+            // Opened after GetCurrentRegistration closes its own handle to the same key: under
+            // Mono that Close drops every open handle to the key.
+            RegistryKey rkRegSLV2 = Registry.LocalMachine.OpenSubKey(@"Software\Alnenix\" + _AppName);
 
             lblStatus.Text = _Reg.Status.ToString();
             // A missing subkey or Registration value is treated as no trial having been started,
