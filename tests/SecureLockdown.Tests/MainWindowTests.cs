@@ -244,6 +244,8 @@ namespace SecureLockdown.Tests
                     Call(w, "picAlnenixLogo_MouseDoubleClick", w, null);
                     Assert.True(wndMainWindow.IsSupportActive);
                     Assert.Equal("Support Mode", Get<Label>(w, "txtSupportMode").Text);
+                    master = Process.Start("/bin/sleep", "30");
+                    wndMainWindow.MasterProcessId = master.Id;
                     Call(w, "picAlnenixLogo_MouseDoubleClick", w, null);
                     Assert.False(wndMainWindow.IsSupportActive);
                     Assert.Equal(3, boxes.Texts.Count);
