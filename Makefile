@@ -15,12 +15,11 @@ build:
 # The tests keep Mono's registry (HKLM and HKCU) in a temporary folder.
 test: build
 	tmp=$$(mktemp -d); mkdir $$tmp/home; \
-	mono $(SERVICE) & service=$$!; sleep 2; \
+	mono $(SERVICE) & service=$$!; trap 'kill $$service' EXIT; sleep 2; \
 	MONO_REGISTRY_PATH=$$tmp/registry HOME=$$tmp/home LD_LIBRARY_PATH=$(STUBS) \
 		xvfb-run -a dotnet test SecureLockdown.sln --no-build; status=$$?; \
-	kill $$service; rm -rf $$tmp; exit $$status
+	rm -rf $$tmp; exit $$status
 
 run: build
-	mono $(SERVICE) & service=$$!; sleep 2; \
-	LD_LIBRARY_PATH=$(STUBS) mono $(PROGRAM); \
-	kill $$service
+	mono $(SERVICE) & service=$$!; trap 'kill $$service' EXIT; sleep 2; \
+	LD_LIBRARY_PATH=$(STUBS) mono $(PROGRAM)
