@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -52,15 +53,29 @@ namespace SecureLockdown.Tests
         }
 
         [Fact]
-        public void AltShiftSRevealsNothingWithoutRegistrationOrTrial()
+        public void AutoRegistrationKeyIsRefusedByTheServiceAndTheSplashShown()
         {
             Registry.LocalMachine.CreateSubKey(SettingsKey).SetValue("AutoRegistrationKey", Guid.NewGuid().ToString());
             OnUiThread(() =>
             {
+                Func<int> splashes = () => Application.OpenForms.Cast<Form>().Count(f => f is frmSplash && f.Visible);
+                int before = splashes();
                 wndMainWindow w = new wndMainWindow();
                 Call(w, "OnShown", EventArgs.Empty);
-                Assert.False(new Functions().GetAutoRegistrationKey() == null);
-                Assert.False(Alnenix.Licensing.Client.RegistrationManager.GetCurrentRegistration(AppName).IsRegistered());
+
+                Assert.False(Get<Alnenix.Licensing.Client.Registration>(w, "_Reg").IsRegistered());
+                Assert.False(Get<Button>(w, "btnDeactivate").Visible);
+                Assert.Equal(before + 1, splashes());
+            });
+        }
+
+        [Fact]
+        public void AltShiftSRevealsNothingWithoutRegistrationOrTrial()
+        {
+            OnUiThread(() =>
+            {
+                wndMainWindow w = new wndMainWindow();
+                Call(w, "OnShown", EventArgs.Empty);
 
                 ArrayList filters = (ArrayList)typeof(Application).GetField("message_filters", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 Hotkey hotkey = (Hotkey)filters[filters.Count - 1];
