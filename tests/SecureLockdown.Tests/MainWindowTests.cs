@@ -266,7 +266,6 @@ namespace SecureLockdown.Tests
                     Assert.Equal(3, boxes.Texts.Count);
                 }
             });
-            master.Kill();
         }
 
         [Fact]
