@@ -86,13 +86,7 @@ namespace SecureLockdown
         /// </summary>
         public string GetAutoRegistrationKey()
         {
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(_SettingsKey, false);
-            if (key == null)
-                return null;
-
-            string autoRegKey = key.GetValue("AutoRegistrationKey") as string;
-            key.Close();
-            return autoRegKey;
+            return GetValue(Registry.LocalMachine, _SettingsKey, "AutoRegistrationKey") as string;
         }
 
         public string GetMachineID()
@@ -212,13 +206,7 @@ namespace SecureLockdown
 
         public bool isUACEnabled()
         {
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(_SystemPolicies, false);
-            if (key == null)
-                return false;
-
-            object value = key.GetValue("EnableLUA");
-            key.Close();
-            return value is int && (int)value == 1;
+            return IsOne(GetValue(Registry.LocalMachine, _SystemPolicies, "EnableLUA"));
         }
 
         public bool IsRunOnStartup()
@@ -349,9 +337,9 @@ namespace SecureLockdown
             }
         }
 
-        private object GetSetting(string name)
+        private static object GetValue(RegistryKey root, string keyName, string name)
         {
-            RegistryKey key = Registry.CurrentUser.OpenSubKey(_SettingsKey, false);
+            RegistryKey key = root.OpenSubKey(keyName, false);
             if (key == null)
                 return null;
 
@@ -360,10 +348,19 @@ namespace SecureLockdown
             return value;
         }
 
+        private static bool IsOne(object value)
+        {
+            return value is int && (int)value == 1;
+        }
+
+        private object GetSetting(string name)
+        {
+            return GetValue(Registry.CurrentUser, _SettingsKey, name);
+        }
+
         private bool IsSettingOn(string name)
         {
-            object value = GetSetting(name);
-            return value is int && (int)value == 1;
+            return IsOne(GetSetting(name));
         }
     }
 }
