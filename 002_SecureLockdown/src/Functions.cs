@@ -38,7 +38,7 @@ namespace SecureLockdown
             { "NoFuncKeys", _ExplorerPolicies, "NoWinKeys" },
         };
 
-        private System.Threading.Timer _KeepRunningTimer;
+        private static System.Threading.Timer _KeepRunningTimer;
 
         [DllImport("user32.dll", EntryPoint = "FindWindowA", CharSet = CharSet.Ansi)]
         private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);

@@ -1185,11 +1185,10 @@ namespace SecureLockdown
         {            
             if (MasterProcessId != -1)
             {
-                Process p = Process.GetProcessById(MasterProcessId);
-                IntPtr h = p.MainWindowHandle;
-                
                 if (!IsSupportActive)
                 {
+                    Process p = Process.GetProcessById(MasterProcessId);
+                    IntPtr h = p.MainWindowHandle;
                     IsSupportActive = true;
                     txtSupportMode.Text = "Support Mode";
                     p.CloseMainWindow();                    
@@ -1198,7 +1197,8 @@ namespace SecureLockdown
                 {
                     IsSupportActive = false;
                     txtSupportMode.Text = "";
-                    p.CloseMainWindow();
+                    if (funcs.IsMasterProcessRunning())
+                        Process.GetProcessById(MasterProcessId).CloseMainWindow();
                     
                 }               
             }

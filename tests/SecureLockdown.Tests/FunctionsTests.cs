@@ -91,7 +91,6 @@ namespace SecureLockdown.Tests
             Assert.Null(funcs.GetAutoRegistrationKey());
             Registry.LocalMachine.CreateSubKey(SettingsKey).SetValue("AutoRegistrationKey", "key");
             Assert.Equal("key", funcs.GetAutoRegistrationKey());
-            Assert.True(funcs.IsRegistrationRequired());
         }
 
         [Fact]

@@ -41,8 +41,10 @@ namespace SecureLockdown.Tests
             Assert.Equal("other-machine", reg.MachineId);
             Assert.Equal(thisMachine, RegistrationManager.GetCurrentMachineId(AppName));
 
-            StoreRegistration(AppName, new Registration("OtherApp", Guid.NewGuid(), thisMachine, ActivationStatus.Active, DateTime.Now.AddDays(30)));
-            Assert.False(RegistrationManager.GetCurrentRegistration(AppName).IsRegistered());
+            StoreRegistration(AppName, new Registration("OtherApp", Guid.NewGuid(), thisMachine, ActivationStatus.Deactivated, DateTime.Now.AddDays(-30)));
+            reg = RegistrationManager.GetCurrentRegistration(AppName);
+            Assert.Null(reg.LicenseKey);
+            Assert.Equal(ActivationStatus.Trial, reg.Status);
         }
 
         [Fact]

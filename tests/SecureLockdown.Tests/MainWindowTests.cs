@@ -242,7 +242,8 @@ namespace SecureLockdown.Tests
         [Fact]
         public void AboutTabDeactivateAndSupportMode()
         {
-            Process master = Process.Start("/bin/sleep", "30");
+            SaveSettings("MasterAppPath", "/bin/sleep", "MasterAppArguments", "30", "MasterAppKeepRunning", 1);
+            Functions funcs = new Functions();
             OnUiThread(() =>
             {
                 using (MessageBoxes boxes = new MessageBoxes(DialogResult.OK))
@@ -255,17 +256,24 @@ namespace SecureLockdown.Tests
                     Call(w, "picAlnenixLogo_MouseDoubleClick", w, null);
                     Assert.Contains("Could not enable Support Mode", boxes.Texts[2]);
 
-                    wndMainWindow.MasterProcessId = master.Id;
+                    funcs.RunMasterProcess();
+                    int master = wndMainWindow.MasterProcessId;
                     Call(w, "picAlnenixLogo_MouseDoubleClick", w, null);
                     Assert.True(wndMainWindow.IsSupportActive);
                     Assert.Equal("Support Mode", Get<Label>(w, "txtSupportMode").Text);
-                    master = Process.Start("/bin/sleep", "30");
-                    wndMainWindow.MasterProcessId = master.Id;
+                    System.Threading.Thread.Sleep(1500);
+                    Assert.False(funcs.IsMasterProcessRunning());
+                    Assert.Equal(master, wndMainWindow.MasterProcessId);
+
                     Call(w, "picAlnenixLogo_MouseDoubleClick", w, null);
                     Assert.False(wndMainWindow.IsSupportActive);
+                    Assert.Equal("", Get<Label>(w, "txtSupportMode").Text);
+                    Assert.True(WaitFor(() => wndMainWindow.MasterProcessId != master && funcs.IsMasterProcessRunning(), 10000));
                     Assert.Equal(3, boxes.Texts.Count);
                 }
             });
+            Get<System.Threading.Timer>(funcs, "_KeepRunningTimer").Dispose();
+            Process.GetProcessById(wndMainWindow.MasterProcessId).Kill();
         }
 
         [Fact]

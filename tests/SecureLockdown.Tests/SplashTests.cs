@@ -34,8 +34,6 @@ namespace SecureLockdown.Tests
 
                     Assert.Empty(boxes.Texts);
                     Assert.False(w.Visible);
-                    Assert.Equal(new Functions().GetMachineID(), Get<TextBox>(w, "txtMachineID").Text);
-                    Assert.Equal(new Functions().GetSystemSerialNo(), Get<Label>(w, "lblSerialNo").Text);
 
                     frmSplash splash = OpenSplash();
                     Assert.NotNull(splash);

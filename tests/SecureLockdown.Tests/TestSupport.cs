@@ -79,7 +79,7 @@ namespace SecureLockdown.Tests
 
         protected static T Get<T>(object target, string field)
         {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public).GetValue(target);
         }
 
         protected static object Call(object target, string method, params object[] args)
