@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Management;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
 using System.Security.Principal;
 using System.Windows.Forms;
 using Alnenix.Licensing.Client;
@@ -119,7 +120,8 @@ namespace SecureLockdown
         }
 
         /// <summary>
-        /// With no password saved yet, only an empty entry is valid.
+        /// With no password saved yet, only an empty entry is valid. A password is saved as
+        /// "salt:hash" (see HashPassword); one saved in plain text by an earlier version still counts.
         /// </summary>
         public bool ValidatePassword(string password)
         {
@@ -127,7 +129,31 @@ namespace SecureLockdown
             if (String.IsNullOrEmpty(saved))
                 return password == "";
 
+            string[] saltAndHash = saved.Split(':');
+            try
+            {
+                if (saltAndHash.Length == 2)
+                    return saltAndHash[1] == HashPassword(password, Convert.FromBase64String(saltAndHash[0]));
+            }
+            catch (FormatException)
+            {
+            }
             return password == saved;
+        }
+
+        /// <summary>
+        /// The form in which a password is saved: a random salt and the password's PBKDF2 hash.
+        /// </summary>
+        public string HashPassword(string password)
+        {
+            byte[] salt = new byte[16];
+            new RNGCryptoServiceProvider().GetBytes(salt);
+            return Convert.ToBase64String(salt) + ":" + HashPassword(password, salt);
+        }
+
+        private static string HashPassword(string password, byte[] salt)
+        {
+            return Convert.ToBase64String(new Rfc2898DeriveBytes(password, salt, 10000, HashAlgorithmName.SHA256).GetBytes(32));
         }
 
         public bool CheckForChanges()

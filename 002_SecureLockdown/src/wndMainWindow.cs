@@ -191,7 +191,7 @@ namespace SecureLockdown
 
                 if (txtNewPass.Text != "")
                 {
-                    key.SetValue("Password", txtNewPass.Text, RegistryValueKind.String);
+                    key.SetValue("Password", funcs.HashPassword(txtNewPass.Text), RegistryValueKind.String);
                 }
 
                 if (chkNoFastUserSwitching.Checked)
@@ -281,6 +281,7 @@ namespace SecureLockdown
                 {
                     key.SetValue("RunAsShell", 0x00000000, RegistryValueKind.DWord);
                 }
+                key.Close();
 
                 isChanged = false;
                 btnApply.Enabled = false;
@@ -364,6 +365,7 @@ namespace SecureLockdown
                 if (valueRAS == 0x00000001)
                     chkRunAsShell.Checked = true;
             }
+            key.Close();
             isChanged = false;
             btnApply.Enabled = false;
         }
@@ -397,6 +399,7 @@ namespace SecureLockdown
                 {
                     MessageBox.Show("Secure Lockdown must be run under the context of an administrator.\nPlease log in as an administrator before attempting to run Secure Lockdown.", "Secure Lockdown");
                     Application.Exit();
+                    return;
                 }
 
                 //Machine serial number
@@ -661,6 +664,8 @@ namespace SecureLockdown
                 if (chkKeepRunning.Checked)
                 {
                     System.Threading.TimerCallback cb = new System.Threading.TimerCallback(testKeepRunning);
+                    if (serviceTimer != null)
+                        serviceTimer.Dispose();
                     serviceTimer = new System.Threading.Timer(cb, null, 1000, 10000);
 
                     SetTimerStatusText("Keep Running - Active");
@@ -1011,7 +1016,7 @@ namespace SecureLockdown
                         if ((lParam.vkCode == (int)System.Windows.Forms.Keys.Tab && lParam.flags == 32)
                                 || (lParam.vkCode == (int)System.Windows.Forms.Keys.Escape && lParam.flags == 32)
                                 || (lParam.vkCode == (int)System.Windows.Forms.Keys.Escape && lParam.flags == 0)
-                                || (lParam.vkCode == 62 && lParam.flags == 32)
+                                || (lParam.vkCode == (int)System.Windows.Forms.Keys.F4 && lParam.flags == 32)
                                 || (lParam.vkCode == (int)System.Windows.Forms.Keys.LWin && lParam.flags == 1)
                                 || (lParam.vkCode == (int)System.Windows.Forms.Keys.RWin && lParam.flags == 1)
                             )
@@ -1022,7 +1027,7 @@ namespace SecureLockdown
                     }                
             }
             
-            if (fEatKeystroke)
+            if (fEatKeystroke && funcs.IsSecureLockdownEnabled())
                 return 1;
             else
                 return CallNextHookEx(0, nCode, wParam, ref lParam);
@@ -1183,7 +1188,7 @@ namespace SecureLockdown
 
         private void picAlnenixLogo_MouseDoubleClick(object sender, MouseEventArgs e)
         {            
-            if (MasterProcessId != -1)
+            if (MasterProcessId != -1 && (IsSupportActive || funcs.IsMasterProcessRunning()))
             {
                 if (!IsSupportActive)
                 {

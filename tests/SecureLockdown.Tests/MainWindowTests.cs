@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -13,6 +14,9 @@ namespace SecureLockdown.Tests
     public class MainWindowTests : TestBase
     {
         private const int WM_HOTKEY = 0x0312;
+
+        [DllImport("libc")]
+        private static extern int seteuid(uint euid);
 
         private static Message HotkeyMessage(Hotkey hotkey, IntPtr handle, int idOffset)
         {
@@ -66,6 +70,30 @@ namespace SecureLockdown.Tests
                 Assert.False(Get<Alnenix.Licensing.Client.Registration>(w, "_Reg").IsRegistered());
                 Assert.False(Get<Button>(w, "btnDeactivate").Visible);
                 Assert.Equal(before + 1, splashes());
+            });
+        }
+
+        [Fact]
+        public void StartStopsForAUserWhoIsNotAnAdministrator()
+        {
+            OnUiThread(() =>
+            {
+                using (MessageBoxes boxes = new MessageBoxes(DialogResult.OK))
+                {
+                    wndMainWindow w = new wndMainWindow();
+                    seteuid(65534);
+                    try
+                    {
+                        Call(w, "OnShown", EventArgs.Empty);
+                    }
+                    finally
+                    {
+                        seteuid(0);
+                    }
+                    Assert.Contains("must be run under the context of an administrator", boxes.Texts.Single());
+                    Assert.Equal(IntPtr.Zero, Get<IntPtr>(w, "intLLKey"));
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frmSplash && f.Visible);
+                }
             });
         }
 
@@ -139,6 +167,8 @@ namespace SecureLockdown.Tests
                     Click(w, "btnApply_Click");
                     Assert.Contains("Are you sure you want to enable Secure Lockdown?", boxes.Texts[3]);
                     Assert.True(new Functions().ValidatePassword("new"));
+                    Assert.False(new Functions().ValidatePassword("old"));
+                    Assert.NotEqual("new", ReadValue(Registry.CurrentUser, SettingsKey, "Password"));
                     Assert.True(new Functions().IsSecureLockdownEnabled());
                     Assert.Equal(1, ReadValue(Registry.LocalMachine, SystemPolicies, "HideFastUserSwitching"));
 
@@ -289,11 +319,14 @@ namespace SecureLockdown.Tests
                 return (int)Call(w, "lowLevelKeyboardProc", 0, (IntPtr)0x104, info);
             };
 
+            Assert.Equal(0, hook(Keys.Escape, 0));
+            SaveSettings("SecureLockdownEnabled", 1);
             Assert.Equal(1, hook(Keys.Tab, 32));
             Assert.Equal(1, hook(Keys.Escape, 32));
             Assert.Equal(1, hook(Keys.Escape, 0));
             Assert.Equal(1, hook(Keys.LWin, 1));
             Assert.Equal(1, hook(Keys.RWin, 1));
+            Assert.Equal(1, hook(Keys.F4, 32));
             Assert.Equal(0, hook(Keys.Tab, 0));
             Assert.Equal(0, hook(Keys.A, 32));
 
