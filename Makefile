@@ -2,7 +2,7 @@
 # under Mono (see README.md).
 STUBS := $(CURDIR)/stubs/windows/bin
 SERVICE := stubs/RegistrationService/bin/Debug/net48/RegistrationService.exe
-PROGRAM := 002_SecureLockdown/src/bin/Debug/net48/SecureLockdown.exe
+PROGRAM := SecureLockdown/bin/Debug/net48/SecureLockdown.exe
 
 .PHONY: build test run
 
