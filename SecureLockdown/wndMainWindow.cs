@@ -123,7 +123,7 @@ namespace SecureLockdown
         [DllImport("user32.dll", EntryPoint = "SetWindowsHookExA", CharSet = CharSet.Ansi)]
         private static extern IntPtr SetWindowsHookEx(int idHook, lowLevelKeyboardProcDelegate lpfn, IntPtr hMod, int dwThreadId);
         [DllImport("user32.dll")]
-        private static extern IntPtr unhookWindowsHookEx(IntPtr hHook);
+        private static extern IntPtr UnhookWindowsHookEx(IntPtr hHook);
         [DllImport("user32.dll", CharSet = CharSet.Ansi)]
         private static extern int CallNextHookEx(int hHook, int nCode, IntPtr wParam, ref KBDLLHOOKSTRUCT lParam);
 
@@ -1010,7 +1010,7 @@ namespace SecureLockdown
             {
                 case 0x100: 
                 case 0x101: 
-                case 0x104: 
+                case WM_SYSKEYDOWN: 
                 case 0x105:                    
                     {                        
                         if ((lParam.vkCode == (int)System.Windows.Forms.Keys.Tab && lParam.flags == 32)
@@ -1035,25 +1035,23 @@ namespace SecureLockdown
                       
         private void keyboardHook(object sender, EventArgs e)
         {
+            mHookProc = new lowLevelKeyboardProcDelegate(lowLevelKeyboardProc);
+
+            IntPtr hInstance = GetModuleHandle(IntPtr.Zero);
+            intLLKey = SetWindowsHookEx(WH_KEYBOARD_LL, mHookProc, hInstance, 0);
+            if (intLLKey == IntPtr.Zero)
             {
-                mHookProc = new lowLevelKeyboardProcDelegate(lowLevelKeyboardProc);
+                //  log the error if installing the Hook failed.
 
-                IntPtr hInstance = GetModuleHandle(IntPtr.Zero);
-                intLLKey = SetWindowsHookEx(13, mHookProc, hInstance, 0);
-                if (intLLKey == IntPtr.Zero)
-                {
-                    //  log the error if installing the Hook failed.
-
-                    EventLog myHookEventLog = new EventLog("Application");
-                    myHookEventLog.Source = "MellaTro";
-                    myHookEventLog.WriteEntry("Failed to set hook, error = " + System.Runtime.InteropServices.Marshal.GetLastWin32Error(), EventLogEntryType.Warning, 1035);
-                }
+                EventLog myHookEventLog = new EventLog("Application");
+                myHookEventLog.Source = "MellaTro";
+                myHookEventLog.WriteEntry("Failed to set hook, error = " + System.Runtime.InteropServices.Marshal.GetLastWin32Error(), EventLogEntryType.Warning, 1035);
             }
         }
 
         private void releaseKeyboardHook()
         {
-            intLLKey = unhookWindowsHookEx(intLLKey);
+            intLLKey = UnhookWindowsHookEx(intLLKey);
         }
 
         // Swallow ALT-F4
@@ -1193,7 +1191,6 @@ namespace SecureLockdown
                 if (!IsSupportActive)
                 {
                     Process p = Process.GetProcessById(MasterProcessId);
-                    IntPtr h = p.MainWindowHandle;
                     IsSupportActive = true;
                     txtSupportMode.Text = "Support Mode";
                     p.CloseMainWindow();                    
