@@ -17,7 +17,7 @@ namespace SecureLockdown
         /// </summary>
         string _AppName = "SecureLockdown_v2";
         Registration _Reg;
-        global::SecureLockdown.Functions funcs = new Functions();
+        Functions funcs = new Functions();
 
         public frmSplash()
         {
